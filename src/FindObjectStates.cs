@@ -1,0 +1,51 @@
+using UnityEngine;
+
+[System.Serializable]
+public class FindObjectStates : MonoBehaviour {
+	public GameObject obj;
+	
+	public GameObject check;
+	
+	public bool securitycheck;
+	
+	
+	public virtual void Start () {
+		// ScriptsAndStates may be absent; GoToMain and Yes then dereference a null obj.
+		obj = GameObject.FindWithTag("StatesAndScripts");
+		if (!(obj==null)) {
+			obj.GetComponent<ScriptsAndStates>().Save();
+		}
+	}
+	
+	
+	
+	/// <summary>
+	/// With securitycheck on, the confirmation panel is shown instead of leaving at once.
+	/// </summary>
+	public virtual void GoToMain () {
+		var a = true;
+		if (securitycheck==a) {
+			check.SetActive(true);
+		}
+		else {
+			obj.GetComponent<ScriptsAndStates>().Back();
+		}
+	}
+	
+	
+	
+	public virtual void Yes () {
+		obj.GetComponent<ScriptsAndStates>().Back();
+	}
+	
+	
+	
+	public virtual void No () {
+		check.SetActive(false);
+	}
+	
+	
+	
+	public virtual void Main () {
+	}
+}
