@@ -93,15 +93,14 @@ public static class Program {
 
 	/// <summary>A character with its prefabs: newPlayer carries a gun that fires Bullet prefabs.</summary>
 	public static GameObject Character(GameObject go) {
-		MovePlayer move = Wire(go);
-		move.newSuperPlayer = Wire(Host.Prefab("SuperCharacter")).gameObject;
-		MovePlayer gun = Wire(Host.Prefab("CharacterWithGun"));
+		MovePlayer move = Wire(go), super = Wire(Host.Prefab("SuperCharacter")), gun = Wire(Host.Prefab("CharacterWithGun"));
 		gun.hasGun = true;
 		gun.gunObjLeft = gun.SpanwergunObjLeft = Part("GunLeft", gun.gameObject);
 		gun.gunObjRight = gun.SpawnergunObjRight = Part("GunRight", gun.gameObject);
 		gun.bulletLeft = Bullet(-1);
 		gun.bulletRight = Bullet(1);
-		move.newPlayer = gun.gameObject;
+		move.newPlayer = super.newPlayer = gun.gameObject;
+		move.newSuperPlayer = gun.newSuperPlayer = super.gameObject;
 		return go;
 	}
 
