@@ -24,8 +24,9 @@ public class CharacterTests : EngineTest {
 		Assert.Equal(0, Anim(p));
 		Fingers((Began, 100, 100));
 		Fingers((Moved, 100, 200));
+		Host.Run(0.4f);
 		Assert.Equal(8, body.velocity.y, 3);
-		Host.Run(0.6f);
+		Host.Run(0.2f);
 		Assert.Equal(16, body.velocity.y, 3);
 		Fingers();
 		Enter(p, Contact("Boden"));
@@ -49,8 +50,9 @@ public class CharacterTests : EngineTest {
 		Assert.Equal(Color.red, a.rend1.material.color);
 		Assert.Equal(Color.white, b.rend1.material.color);
 		Fingers((Stationary, 100, 100), (Began, 300, 300));
+		Host.Run(0.9f);
 		Assert.True(b.isAbleToBePlayed);
-		Host.Run(1);
+		Host.Run(0.2f);
 		Assert.True(a.isAbleToBePlayed);
 		Assert.False(b.isAbleToBePlayed);
 	}
@@ -58,7 +60,7 @@ public class CharacterTests : EngineTest {
 	[Fact]
 	public void PickupsSwapInNewCharactersWhoseGunFiresByFacing() {
 		MovePlayer p = Character();
-		(p.gravityNormal, p.changeAllowed) = (false, false);
+		p.changeAllowed = false;
 		Collider gunPickup = Contact("Gun");
 		Enter(p, gunPickup);
 		Host.Frame();
@@ -66,7 +68,7 @@ public class CharacterTests : EngineTest {
 		var gun = GameObject.FindWithTag("PlayerMain").GetComponent<MovePlayer>();
 		Host.Frame();
 		Assert.True(gun.hasGun && gun.isAbleToBePlayed);
-		Assert.False(gun.gravityNormal || gun.changeAllowed);
+		Assert.True(gun.gravityNormal && !gun.changeAllowed);
 		Fingers((Began, 100, 100));
 		Fingers((Moved, 50, 100));
 		Fingers((Moved, 50, 100), (Began, 300, 300));
@@ -112,7 +114,9 @@ public class CharacterTests : EngineTest {
 		Fingers((Began, 100, 100));
 		Fingers((Moved, 100, 200));
 		Assert.Equal(16, swimmer.GetComponent<Rigidbody>().velocity.y, 3);
-		Host.Run(2);
+		Host.Run(1.8f);
+		Assert.True(swimmer.allowExtraForce);
+		Host.Run(0.2f);
 		Assert.False(swimmer.allowExtraForce);
 	}
 
@@ -141,9 +145,9 @@ public class CharacterTests : EngineTest {
 		Collider entering = Contact("Player"), leaving = Contact("Player");
 		Enter(goal, entering);
 		Exit(goal, leaving);
-		Host.Frame();
+		Host.Run(0.9f);
 		Assert.True(leaving == null && entering != null);
-		Host.Run(1);
+		Host.Run(0.2f);
 		Assert.True(entering == null);
 		Assert.Equal(2, Count("Gold"));
 

@@ -112,7 +112,9 @@ public class TrapTests : EngineTest {
 		Assert.Equal(1, plain.animObj.GetInteger("Anims"));
 		Assert.False(off.objToDeAct.active);
 		Assert.True(on.objToDeAct.active);
-		Host.Run(5.1f);
+		Host.Run(4.9f);
+		Assert.False(off.objToDeAct.active);
+		Host.Run(0.2f);
 		Assert.True(off.objToDeAct.active);
 		Stay(off, player);
 		foreach (KnopfScript button in new[] { plain, off, on, once }) Exit(button, player);
@@ -155,7 +157,6 @@ public class TrapTests : EngineTest {
 		trap.gameObject.AddComponent<AudioSource>();
 		(trap.anim, trap.objToChange, trap.newObj) = (trap.gameObject.AddComponent<Animator>(), Thing("Old"), Prefab("New"));
 		Enter(trap, Contact("Player"));
-		Host.Frame();
 		Enter(trap, Contact("Brocken"));
 		Host.Frame();
 		Assert.True(trap.objToChange == null);
