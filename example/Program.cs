@@ -36,7 +36,7 @@ public static class Program {
 		goal.SendMessage("OnTriggerEnter", character.GetComponent<Collider>());
 		Host.Run(1.1f);
 		Show("reached the goal: the character is swapped for the goal object");
-		Host.Run(5);
+		Host.Run(5.2f);
 		Show("NextLevel found no character left, faded and loaded the next level");
 		pause.SendMessage("GoToMain");
 		Host.Frame();

@@ -17,8 +17,11 @@ public class FadeNewLevel : MonoBehaviour {
 	
 	
 	public virtual void OnGUI () {
-		// Alpha starts at 1 and falls at 0.8 per second, so a full fade-in takes 1.25 s.
-		alpha += fadeDir * fadeSpeed * Time.deltaTime;
+		// Alpha starts at 1 and falls at 0.8 per second, so a full fade-in takes 1.25 s. OnGUI runs for
+		// several events a frame, so alpha moves on the Repaint alone.
+		if (Event.current.type == EventType.Repaint) {
+			alpha += fadeDir * fadeSpeed * Time.deltaTime;
+		}
 		alpha = Mathf.Clamp01(alpha);
 		GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
 		GUI.depth = drawDepth;
@@ -28,11 +31,11 @@ public class FadeNewLevel : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Returns fadeSpeed so a caller can wait out the fade.
+	/// Returns the length of a full fade so a caller can wait it out.
 	/// </summary>
 	public virtual float BeginFade (int direction) {
 		fadeDir = direction;
-		return fadeSpeed;
+		return 1f / fadeSpeed;
 	}
 	
 	

@@ -10,7 +10,7 @@ public class FindObjectStates : MonoBehaviour {
 	
 	
 	public virtual void Start () {
-		// ScriptsAndStates may be absent; GoToMain and Yes then dereference a null obj.
+		// ScriptsAndStates may be absent; GoToMain and Yes then load level select themselves.
 		obj = GameObject.FindWithTag("StatesAndScripts");
 		if (!(obj==null)) {
 			obj.GetComponent<ScriptsAndStates>().Save();
@@ -27,6 +27,9 @@ public class FindObjectStates : MonoBehaviour {
 		if (securitycheck==a) {
 			check.SetActive(true);
 		}
+		else if (obj==null) {
+			Application.LoadLevel(1);
+		}
 		else {
 			obj.GetComponent<ScriptsAndStates>().Back();
 		}
@@ -35,7 +38,12 @@ public class FindObjectStates : MonoBehaviour {
 	
 	
 	public virtual void Yes () {
-		obj.GetComponent<ScriptsAndStates>().Back();
+		if (obj==null) {
+			Application.LoadLevel(1);
+		}
+		else {
+			obj.GetComponent<ScriptsAndStates>().Back();
+		}
 	}
 	
 	

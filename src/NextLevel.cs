@@ -12,8 +12,8 @@ public class NextLevel : MonoBehaviour {
 
 	/// <summary>
 	/// Waits 0.1 s so that player objects are registered before the single check. If none remain,
-	/// it waits 3.9 s more, spawns obj, fades and loads the next build index. Otherwise it never
-	/// checks again.
+	/// it waits 3.9 s more, spawns obj, fades (when the StatesAndScripts object is there) and loads
+	/// the next build index. Otherwise it never checks again.
 	/// </summary>
 	public virtual IEnumerator Start() {
 		yield return new WaitForSeconds(0.1f);
@@ -23,7 +23,8 @@ public class NextLevel : MonoBehaviour {
 		{
 		yield return new WaitForSeconds(3.9f);
 		UnityEngine.Object.Instantiate(obj, transform.position, transform.rotation);
-		float fadeTime = GameObject.FindGameObjectWithTag("StatesAndScripts").GetComponent<FadeNewLevel>().BeginFade(1);
+		GameObject states = GameObject.FindGameObjectWithTag("StatesAndScripts");
+		float fadeTime = states == null ? 0 : states.GetComponent<FadeNewLevel>().BeginFade(1);
 		yield return new WaitForSeconds(fadeTime);
 		Application.LoadLevel(Application.loadedLevel + 1);
 		}

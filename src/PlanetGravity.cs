@@ -13,8 +13,8 @@ public class PlanetGravity : MonoBehaviour
 		// A negative gravity turns the outward direction into a pull toward the planet's center.
 		body.GetComponent<Rigidbody>().AddForce(dir * gravity);
 		var rot = Quaternion.FromToRotation(bodyUp, dir) * body.rotation;
-		// Slerp factor is 50 * deltaTime, so any frame longer than 0.02 s snaps fully upright
-		// instead of easing.
+		// Slerp factor is 50 * deltaTime, so any physics step of 0.02 s or longer snaps fully
+		// upright instead of easing.
 		body.rotation = Quaternion.Slerp(body.rotation, rot, 50 * Time.deltaTime);
 	}
 

@@ -18,7 +18,7 @@ public class PlanetScriptForObj : MonoBehaviour
 		myTransform = transform;
 	}
 
-	public virtual void Update()
+	public virtual void FixedUpdate()
 	{
 		// Attracter must be assigned in the inspector; it is not looked up here.
 		attracter.attract(myTransform);

@@ -1,7 +1,7 @@
 // Stand-in for Unity's engine (namespace UnityEngine), not Unity itself: the engine's services that
-// the scripts in src/ call (Time, Input, PlayerPrefs, Physics, Application, Screen, GUI), and Host,
-// the calls with which the example and the tests do the engine's part: levels, prefabs, touches and
-// frames. Contacts and button presses are GameObject.SendMessage.
+// the scripts in src/ call (Time, Input, PlayerPrefs, Physics, Application, Screen, Event, GUI), and
+// Host, the calls with which the example and the tests do the engine's part: levels, prefabs, touches
+// and frames. Contacts and button presses are GameObject.SendMessage.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,6 +16,7 @@ namespace UnityEngine {
 		internal static int pendingLevel = -1;
 		static Dictionary<int, Action> levels = new Dictionary<int, Action>();
 		static int frame;
+		static float fixedTime;
 
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool quit;
@@ -28,7 +29,7 @@ namespace UnityEngine {
 			levels.Clear();
 			pendingLevel = -1;
 			quit = false;
-			Time.time = Time.deltaTime = 0;
+			Time.time = Time.deltaTime = fixedTime = 0;
 			Application.loadedLevel = 0;
 			Input.touches = new Touch[0];
 			PlayerPrefs.DeleteAll();
@@ -48,8 +49,9 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// One frame: Awake, Start, Update, FixedUpdate, OnGUI, coroutines, then pending destroys and
-		/// a pending level load.
+		/// One frame: Awake, Start, Update, FixedUpdate once for each 0.02 s step that the frame
+		/// completes, OnGUI for a Layout and a Repaint event, coroutines, then pending destroys and a
+		/// pending level load.
 		/// </summary>
 		public static void Frame(float deltaTime = 0.02f) {
 			Time.deltaTime = deltaTime;
@@ -60,8 +62,16 @@ namespace UnityEngine {
 				b.started = true;
 				Call(b, "Start");
 			}
-			foreach (string message in new[] { "Update", "FixedUpdate", "OnGUI" })
-				foreach (MonoBehaviour b in Behaviours()) if (b.started && b.Live) Call(b, message);
+			foreach (MonoBehaviour b in Behaviours()) if (b.started && b.Live) Call(b, "Update");
+			for (fixedTime += deltaTime; fixedTime > Time.fixedDeltaTime - 1e-4f; fixedTime -= Time.fixedDeltaTime) {
+				Time.deltaTime = Time.fixedDeltaTime;
+				foreach (MonoBehaviour b in Behaviours()) if (b.started && b.Live) Call(b, "FixedUpdate");
+			}
+			Time.deltaTime = deltaTime;
+			foreach (EventType type in new[] { EventType.Layout, EventType.Repaint }) {
+				Event.current = new Event { type = type };
+				foreach (MonoBehaviour b in Behaviours()) if (b.started && b.Live) Call(b, "OnGUI");
+			}
 			foreach (Coroutine c in coroutines.ToArray()) {
 				if (!c.owner.Live) coroutines.Remove(c);
 				else if (c.frame < frame && Time.time >= c.until - 1e-4f) Step(c);
@@ -176,6 +186,14 @@ namespace UnityEngine {
 	public static class Screen {
 		public static int width => 1280;
 		public static int height => 720;
+	}
+
+	public enum EventType { Layout, Repaint }
+
+	/// <summary>The GUI event that OnGUI runs for.</summary>
+	public class Event {
+		public static Event current { get; internal set; }
+		public EventType type { get; internal set; }
 	}
 
 	/// <summary>No renderer: DrawTexture draws nothing.</summary>

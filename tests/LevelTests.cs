@@ -12,7 +12,7 @@ public class LevelTests : EngineTest {
 		});
 		Host.Level(6, () => Add<AAA>());
 		Application.LoadLevel(4);
-		Host.Run(4.5f);
+		Host.Run(5);
 		Assert.Equal(1, Count("Fireworks"));
 		Assert.Equal(1, GameObject.FindWithTag("StatesAndScripts").GetComponent<FadeNewLevel>().fadeDir);
 		Assert.Equal(4, Application.loadedLevel);
@@ -25,6 +25,10 @@ public class LevelTests : EngineTest {
 		Assert.Equal(6, Application.loadedLevel);
 		Host.Run(0.2f);
 		Assert.Equal(7, Application.loadedLevel);
+		Host.Reset();
+		Add<NextLevel>().obj = Prefab("Fireworks");
+		Host.Run(4.1f);
+		Assert.Equal(1, Application.loadedLevel);
 	}
 
 	[Fact]
@@ -35,7 +39,7 @@ public class LevelTests : EngineTest {
 		Assert.Equal(0.6f, GUI.color.a, 3);
 		Host.Frame(1);
 		Assert.Equal(0, fade.alpha);
-		Assert.Equal(0.8f, fade.BeginFade(1));
+		Assert.Equal(1.25f, fade.BeginFade(1));
 		Host.Frame(0.5f);
 		Assert.Equal(0.4f, fade.alpha, 3);
 		Host.Frame(1);

@@ -64,6 +64,12 @@ public class MenuTests : EngineTest {
 		levelSelect.GoToMain();
 		Host.Frame();
 		Assert.True(levelSelect == null);
+		Host.Reset();
+		pause = Add<FindObjectStates>();
+		Host.Frame();
+		Assert.Equal(1, Loads(pause.Yes));
+		Host.Reset();
+		Assert.Equal(1, Loads(pause.GoToMain));
 	}
 
 	[Fact]
@@ -145,9 +151,9 @@ public class MenuTests : EngineTest {
 		Assert.True(Host.quit);
 		menu.gameObject.SendMessage("UserMadeLevesGo");
 		Assert.Equal(1, GameObject.FindWithTag("StatesAndScripts").GetComponent<FadeNewLevel>().fadeDir);
-		Host.Run(0.7f);
+		Host.Run(1.2f);
 		Assert.Equal(0, Application.loadedLevel);
-		Host.Run(0.2f);
+		Host.Run(0.1f);
 		Assert.Equal(153, Application.loadedLevel);
 	}
 

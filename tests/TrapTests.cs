@@ -212,6 +212,8 @@ public class TrapTests : EngineTest {
 		Assert.True(rigidbody.constraints == RigidbodyConstraints.FreezeRotation && !rigidbody.useGravity);
 		Assert.True(rigidbody.velocity.x < 0);
 		Assert.Equal(1, body.transform.up.x, 3);
+		Host.Run(0.2f, 0.01f);
+		Assert.Equal(-9.81f * 0.22f, rigidbody.velocity.x, 3);
 
 		Portal a = Add<Portal>(), b = Add<Portal>();
 		b.transform.position = new Vector3(10, 0, 0);
