@@ -27,11 +27,8 @@ public class FindObjectStates : MonoBehaviour {
 		if (securitycheck==a) {
 			check.SetActive(true);
 		}
-		else if (obj==null) {
-			Application.LoadLevel(1);
-		}
 		else {
-			obj.GetComponent<ScriptsAndStates>().Back();
+			Yes();
 		}
 	}
 	
