@@ -62,15 +62,15 @@ namespace UnityEngine {
 				b.started = true;
 				Call(b, "Start");
 			}
-			foreach (MonoBehaviour b in Behaviours()) if (b.started && b.Live) Call(b, "Update");
+			CallStarted("Update");
 			for (fixedTime += deltaTime; fixedTime > Time.fixedDeltaTime - 1e-4f; fixedTime -= Time.fixedDeltaTime) {
 				Time.deltaTime = Time.fixedDeltaTime;
-				foreach (MonoBehaviour b in Behaviours()) if (b.started && b.Live) Call(b, "FixedUpdate");
+				CallStarted("FixedUpdate");
 			}
 			Time.deltaTime = deltaTime;
 			foreach (EventType type in new[] { EventType.Layout, EventType.Repaint }) {
 				Event.current = new Event { type = type };
-				foreach (MonoBehaviour b in Behaviours()) if (b.started && b.Live) Call(b, "OnGUI");
+				CallStarted("OnGUI");
 			}
 			foreach (Coroutine c in coroutines.ToArray()) {
 				if (!c.owner.Live) coroutines.Remove(c);
@@ -87,6 +87,10 @@ namespace UnityEngine {
 
 		public static void Run(float seconds, float deltaTime = 0.02f) {
 			for (float t = deltaTime; t < seconds + 1e-4f; t += deltaTime) Frame(deltaTime);
+		}
+
+		static void CallStarted(string message) {
+			foreach (MonoBehaviour b in Behaviours()) if (b.started && b.Live) Call(b, message);
 		}
 
 		static List<MonoBehaviour> Behaviours() => objects.Where(o => o.Live).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
