@@ -17,28 +17,26 @@ public class BrockenScript : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator  OnTriggerExit ( Collider other  ){
-		var a = true;
 		if(other.tag=="Brocken" && onlyBoden==false){
 			// The reset to 0 comes one second after the exit.
 			yield return new WaitForSeconds(1);
 			zahl=0;
 		}
-		else if(other.tag=="Boden" && onlyBoden==a){
+		else if(other.tag=="Boden" && onlyBoden){
 			yield return new WaitForSeconds(1);
 			zahl=0;
 		}
 	}
 	
 	public virtual void  OnTriggerEnter ( Collider other  ){
-		var a = true;
 		// Without onlyBoden, Boden only counts after a Brocken has set 1.
 		if(other.tag=="Boden" && zahl==1 && onlyBoden==false){
 			zahl=2;
 		}
-		else if(other.tag=="Boden" && onlyBoden==a){
+		else if(other.tag=="Boden" && onlyBoden){
 			zahl=2;
 		}
-		else if(other.tag=="Feder" && onlyBoden==a){
+		else if(other.tag=="Feder" && onlyBoden){
 			zahl=0;
 		}
 	}
@@ -51,9 +49,8 @@ public class BrockenScript : MonoBehaviour {
 	}
 	
 	public virtual void  Update (){
-		var a = true;
 		// The active flag makes each switch happen once per state change.
-		if(zahl!=2 && active==a && obj.active==a){
+		if(zahl!=2 && active && obj.active){
 			obj.SetActive(false);
 			active = false;
 		}

@@ -23,8 +23,7 @@ public class FindObjectStates : MonoBehaviour {
 	/// With securitycheck on, the confirmation panel is shown instead of leaving at once.
 	/// </summary>
 	public virtual void GoToMain () {
-		var a = true;
-		if (securitycheck==a) {
+		if (securitycheck) {
 			check.SetActive(true);
 		}
 		else {

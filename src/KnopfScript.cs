@@ -29,7 +29,6 @@ public class KnopfScript : MonoBehaviour {
 	/// re-enable five seconds later.
 	/// </summary>
 	public virtual IEnumerator  OnTriggerStay ( Collider other  ){
-		var a = true;
 		
 		// Plain mode just animates the button and up to two linked animators.
 		if (activate == false && deactivate == false) {
@@ -46,7 +45,7 @@ public class KnopfScript : MonoBehaviour {
 		}
 		// If deactivate and activate are both set, this branch ends the call first, so the
 		// activate block never runs.
-		if (deactivate == a) {
+		if (deactivate) {
 			if(other.tag=="Spikes" || other.tag=="Player" || other.tag=="Brocken" || other.tag=="Feder"){
 				anim.SetInteger ("Anims", 1);
 				if(objToDeAct != null){
@@ -80,7 +79,7 @@ public class KnopfScript : MonoBehaviour {
 		}
 		
 		// Activate mode switches the objects on while pressed, and exit switches them off.
-		if(activate==a){
+		if(activate){
 			if(other.tag=="Spikes" || other.tag=="Player" || other.tag=="Brocken" || other.tag=="Feder"){
 				anim.SetInteger ("Anims", 1);
 				if(objToDeAct != null){
@@ -101,7 +100,6 @@ public class KnopfScript : MonoBehaviour {
 	}
 	
 	public virtual void  OnTriggerExit ( Collider other  ){
-		var a = true;
 		// With onlyOne set, exit does nothing in any mode, so the button stays pressed.
 		if (activate == false && deactivate == false && onlyOne == false) {
 			if(other.tag=="Spikes" || other.tag=="Player" || other.tag=="Brocken" || other.tag=="Feder"){
@@ -117,7 +115,7 @@ public class KnopfScript : MonoBehaviour {
 			}
 		}
 		// Exit re-enables at once, without waiting for the five-second timer.
-		if (deactivate == a && onlyOne == false) {
+		if (deactivate && onlyOne == false) {
 			if(other.tag=="Spikes" || other.tag=="Player" || other.tag=="Brocken" || other.tag=="Feder"){
 				GetComponent<AudioSource>().Play();
 				anim.SetInteger ("Anims", 0);
@@ -136,7 +134,7 @@ public class KnopfScript : MonoBehaviour {
 				return;
 			}
 		}
-		if(activate==a && onlyOne == false){
+		if(activate && onlyOne == false){
 			if(other.tag=="Spikes" || other.tag=="Player" || other.tag=="Brocken" || other.tag=="Feder"){
 				GetComponent<AudioSource>().Play();
 				anim.SetInteger ("Anims", 0);

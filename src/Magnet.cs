@@ -13,11 +13,10 @@ public class Magnet : MonoBehaviour {
 	public Vector3 gravity;
 	
 	public virtual IEnumerator  Start (){
-		var a = true;
 		// Needs an object tagged PlayerMain that has a MovePlayer component.
 		player = GameObject . FindGameObjectWithTag ( "PlayerMain" );
 		gravity = Physics . gravity;
-		if (Nord == a) {
+		if (Nord) {
 			GetComponent<Renderer>().material.mainTexture = texture1;
 			funken.SetActive(true);
 			funkenGreen.SetActive(false);
@@ -42,9 +41,8 @@ public class Magnet : MonoBehaviour {
 	/// Matches the look and the player flag to Nord without touching gravity.
 	/// </summary>
 	public virtual void  changeTexture (){
-		var a = true;
 		player = GameObject . FindGameObjectWithTag ( "PlayerMain" );
-		if (Nord == a) {
+		if (Nord) {
 			GetComponent<Renderer>().material.mainTexture = texture1;
 			funken.SetActive(true);
 			funkenGreen.SetActive(false);
@@ -60,7 +58,6 @@ public class Magnet : MonoBehaviour {
 	}
 	
 	public virtual void  OnTriggerEnter ( Collider other  ){
-		var a = true;
 		if(other.tag=="Player" || other.tag=="Brocken" || other.tag=="Feder"){
 			GetComponent<AudioSource>().Play();
 			GetComponent<AudioSource>().pitch = Random.Range(0.9f, 1.1f);
@@ -68,7 +65,7 @@ public class Magnet : MonoBehaviour {
 			// with the new direction.
 			Physics.gravity *= -1;
 			gravity = Physics.gravity;
-			if(Nord==a){
+			if(Nord){
 				Nord = false;
 			}
 			else{

@@ -122,15 +122,13 @@ public class MovePlayer : MonoBehaviour {
 	}
 
 	public virtual void Update() {
-		// dp is always true, so comparisons with it are plain truth tests.
-		bool dp = true;
-		if (isAbleToBePlayed == dp) {
+		if (isAbleToBePlayed) {
 			// Every MovePlayer receives the same second-finger tap. Active and inactive characters
 			// therefore flip together, swapping which one responds. The right bullet fires only
 			// when gunObjLeft exists but is inactive.
 			if (Input.touchCount > 1) if (Input.GetTouch(1).phase == TouchPhase.Began) {
-				if (changeAllowed == dp) StartCoroutine(ChangePlayerStatus());
-				if (gunObjLeft != null && ableToShootNow == dp) if (gunObjLeft.active == dp) {
+				if (changeAllowed) StartCoroutine(ChangePlayerStatus());
+				if (gunObjLeft != null && ableToShootNow) if (gunObjLeft.active) {
 					ableToShootNow = false;
 					UnityEngine.Object.Instantiate(bulletLeft, SpanwergunObjLeft.transform.position, transform.rotation);
 					ableToShootNow = true;
@@ -154,7 +152,7 @@ public class MovePlayer : MonoBehaviour {
 				// example, a finger at 100 sets the anchor to 97. Moving to 98 still runs right,
 				// while 96 switches to left with the anchor at 99.
 				if (vecPos.x > vecPosFirst.x) {
-					if (!audioRun.isPlaying && !isjumping && IsGrounded == dp) {
+					if (!audioRun.isPlaying && !isjumping && IsGrounded) {
 						audioRun.pitch = UnityEngine.Random.Range(0.8f, 1.2f);
 						audioRun.Play();
 					}
@@ -176,7 +174,7 @@ public class MovePlayer : MonoBehaviour {
 						}
 					}
 				} else if (vecPos.x < vecPosFirst.x) {
-					if (!audioRun.isPlaying && !isjumping && IsGrounded == dp) {
+					if (!audioRun.isPlaying && !isjumping && IsGrounded) {
 						audioRun.pitch = UnityEngine.Random.Range(0.8f, 1.2f);
 						audioRun.Play();
 					}
@@ -197,21 +195,20 @@ public class MovePlayer : MonoBehaviour {
 				}
 				// A jump needs the finger more than 5 px above the anchor with normal gravity, or
 				// below it with inverted gravity.
-				if (gravityNormal == dp && !isjumping && vecPos.y > vecPosFirst.y + 5) StartCoroutine(Jump()); else if (!gravityNormal && !isjumping && vecPos.y < vecPosFirst.y - 5) StartCoroutine(Jump2());
+				if (gravityNormal && !isjumping && vecPos.y > vecPosFirst.y + 5) StartCoroutine(Jump()); else if (!gravityNormal && !isjumping && vecPos.y < vecPosFirst.y - 5) StartCoroutine(Jump2());
 			}
 		} else if (!isAbleToBePlayed) {
-			if (Input.touchCount > 1) if (Input.GetTouch(1).phase == TouchPhase.Began) if (changeAllowed == dp) StartCoroutine(ChangePlayerStatus());
+			if (Input.touchCount > 1) if (Input.GetTouch(1).phase == TouchPhase.Began) if (changeAllowed) StartCoroutine(ChangePlayerStatus());
 			if (Input.touchCount == 1) if (Input.GetTouch(0).phase == TouchPhase.Ended) verOldClick = vecPosFirst;
 		}
 	}
 
 	public virtual IEnumerator Jump() {
-		bool dp = true;
 		// letJumpAgain blocks a new jump for 0.6 s. The 2 s Feder window (allowExtraForce)
 		// bypasses that block.
-		if (letJumpAgain == dp || allowExtraForce == dp) {
+		if (letJumpAgain || allowExtraForce) {
 			letJumpAgain = false;
-			if (movingRight == dp && theCamera != null) theCamera.GetComponent<Animation>().Play("CamJumpRight"); else if (theCamera != null && movingLeft == dp) theCamera.GetComponent<Animation>().Play("CamJumpLeft"); else if (theCamera != null) theCamera.GetComponent<Animation>().Play("CamAnimGerade");
+			if (movingRight && theCamera != null) theCamera.GetComponent<Animation>().Play("CamJumpRight"); else if (theCamera != null && movingLeft) theCamera.GetComponent<Animation>().Play("CamJumpLeft"); else if (theCamera != null) theCamera.GetComponent<Animation>().Play("CamAnimGerade");
 			if (!audioJump.isPlaying) {
 				audioJump.pitch = UnityEngine.Random.Range(0.9f, 1.1f);
 				audioJump.Play();
@@ -233,8 +230,7 @@ public class MovePlayer : MonoBehaviour {
 	/// jumps.
 	/// </summary>
 	public virtual IEnumerator Jump2() {
-		bool dp = true;
-		if (movingRight == dp && theCamera != null) theCamera.GetComponent<Animation>().Play("CamJumpRight"); else if (theCamera != null && movingLeft == dp) theCamera.GetComponent<Animation>().Play("CamJumpLeft"); else if (theCamera != null) theCamera.GetComponent<Animation>().Play("CamAnimGerade");
+		if (movingRight && theCamera != null) theCamera.GetComponent<Animation>().Play("CamJumpRight"); else if (theCamera != null && movingLeft) theCamera.GetComponent<Animation>().Play("CamJumpLeft"); else if (theCamera != null) theCamera.GetComponent<Animation>().Play("CamAnimGerade");
 		if (!audioJump.isPlaying) {
 			audioJump.pitch = UnityEngine.Random.Range(0.9f, 1.1f);
 			audioJump.Play();
@@ -249,10 +245,9 @@ public class MovePlayer : MonoBehaviour {
 	}
 
 	public virtual IEnumerator OnTriggerEnter(Collider other) {
-		bool dp = true;
 		// Landing only counts while jumping. Otherwise these tags fall through and match nothing
 		// below.
-		if (other.tag == "Boden" || other.tag == "Springbar" || other.gameObject.tag == "Player") if (isjumping == dp) {
+		if (other.tag == "Boden" || other.tag == "Springbar" || other.gameObject.tag == "Player") if (isjumping) {
 			vecPosFirst.y = vecPos.y;
 			isjumping = false;
 			audioJumpLand.pitch = UnityEngine.Random.Range(0.9f, 1.1f);
@@ -295,7 +290,7 @@ public class MovePlayer : MonoBehaviour {
 			// Death follows 5 s later unless leaving the water cleared the flag in the meantime.
 			allowedToDieInWater = true;
 			yield return new WaitForSeconds(5);
-			if (allowedToDieInWater == dp && other.GetComponent<Collider>() != null) {
+			if (allowedToDieInWater && other.GetComponent<Collider>() != null) {
 				UnityEngine.Object.Instantiate(objDead, objDeadSpanwer.transform.position, transform.rotation);
 				UnityEngine.Object.Destroy(gameObject);
 			}
@@ -318,11 +313,10 @@ public class MovePlayer : MonoBehaviour {
 	}
 
 	public virtual IEnumerator ChangePlayerStatus() {
-		bool dp = true;
 		// Blocks switching for 1 s after each switch.
 		changeAllowed = false;
 		audioChanged.Play();
-		if (isAbleToBePlayed == dp) {
+		if (isAbleToBePlayed) {
 			isAbleToBePlayed = false;
 			// rend1 to rend3 are assigned in Start, so a switch before then skips the tint.
 			if (rend1 != null) {

@@ -9,13 +9,12 @@ public class PlayerNotAtAllDead : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		bool boolObj = true;
 		if ((other.tag == "NotAtAllDead"))
 		{
 			// The effect is spawned whichever object is then destroyed.
 			Instantiate(obj, transform.position, transform.rotation);
 			// With destroyParent set, this object must have a parent, or the parent access fails.
-			if (destroyParent == boolObj)
+			if (destroyParent)
 			{
 				Destroy(gameObject.transform.parent.gameObject);
 			}

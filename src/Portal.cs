@@ -10,10 +10,9 @@ public class Portal : MonoBehaviour
 
 	public virtual System.Collections.IEnumerator OnTriggerEnter(Collider other)
 	{
-		bool boolObj = true;
 		if ((other.tag == "PlayerMain"))
 		{
-			if (isPortalA == boolObj)
+			if (isPortalA)
 			{
 				other.gameObject.transform.position = PortalB.transform.position;
 				// The destination portal is disabled briefly so arriving on it does not fire its
