@@ -8,8 +8,7 @@ public class BotShooter : MonoBehaviour {
 	
 	public virtual IEnumerator  Start (){
 		while(true){
-			Rigidbody clone = null;
-			clone = (Rigidbody)Instantiate(projectile, transform.position, transform.rotation);
+			Rigidbody clone = (Rigidbody)Instantiate(projectile, transform.position, transform.rotation);
 			// Fires at speed 10 along local forward, before the first wait.
 			clone.velocity = transform.TransformDirection (   Vector3.forward * 10);
 			// Random gap between shots, 0.1 to 2 seconds.

@@ -86,7 +86,7 @@ public class MainMenu : MonoBehaviour {
 	}
 
 	public virtual AudioSource AddAudio(AudioClip clip, bool loop, bool playAwake, float vol) {
-		AudioSource newAudio = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
+		AudioSource newAudio = gameObject.AddComponent<AudioSource>();
 		newAudio.clip = clip;
 		newAudio.loop = loop;
 		newAudio.playOnAwake = playAwake;

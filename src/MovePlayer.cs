@@ -70,7 +70,7 @@ public class MovePlayer : MonoBehaviour {
 	}
 
 	public virtual AudioSource AddAudio(AudioClip clip, bool loop, bool playAwake, float vol) {
-		AudioSource newAudio = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
+		AudioSource newAudio = gameObject.AddComponent<AudioSource>();
 		newAudio.clip = clip;
 		newAudio.loop = loop;
 		newAudio.playOnAwake = playAwake;
@@ -103,7 +103,7 @@ public class MovePlayer : MonoBehaviour {
 		// holders keep the copied value, and all others reset to normal gravity.
 		if (!hasGun) gravityNormal = true;
 		isjumping = false;
-		anim = (Animator)playerObject.GetComponent(typeof(Animator));
+		anim = playerObject.GetComponent<Animator>();
 		anim.SetInteger("Anims", 0);
 		rend1 = objForSkin1.GetComponent<Renderer>();
 		rend2 = objForSkin2.GetComponent<Renderer>();
@@ -259,11 +259,10 @@ public class MovePlayer : MonoBehaviour {
 			UnityEngine.Object.Instantiate(objDead, objDeadSpanwer.transform.position, transform.rotation);
 			UnityEngine.Object.Destroy(gameObject);
 		} else if (other.tag == "Gun") {
-			GameObject objNewCreated = null;
 			// A pickup replaces this character with a new prefab. Its gravity, switch and active
 			// flags are copied before its Start runs.
 			UnityEngine.Object.Destroy(other.gameObject);
-			objNewCreated = (GameObject)UnityEngine.Object.Instantiate(newPlayer, gameObject.transform.position, Quaternion.identity);
+			GameObject objNewCreated = (GameObject)UnityEngine.Object.Instantiate(newPlayer, gameObject.transform.position, Quaternion.identity);
 			objNewCreated.GetComponent<MovePlayer>().gravityNormal = gravityNormal;
 			objNewCreated.GetComponent<MovePlayer>().changeAllowed = changeAllowed;
 			objNewCreated.GetComponent<MovePlayer>().isAbleToBePlayed = isAbleToBePlayed;
@@ -276,8 +275,7 @@ public class MovePlayer : MonoBehaviour {
 			allowExtraForce = false;
 		} else if (other.tag == "PowerGiver") {
 			UnityEngine.Object.Destroy(other.gameObject);
-			GameObject objNewCreated = null;
-			objNewCreated = (GameObject)UnityEngine.Object.Instantiate(newSuperPlayer, gameObject.transform.position, Quaternion.identity);
+			GameObject objNewCreated = (GameObject)UnityEngine.Object.Instantiate(newSuperPlayer, gameObject.transform.position, Quaternion.identity);
 			objNewCreated.GetComponent<MovePlayer>().gravityNormal = gravityNormal;
 			objNewCreated.GetComponent<MovePlayer>().changeAllowed = changeAllowed;
 			objNewCreated.GetComponent<MovePlayer>().isAbleToBePlayed = isAbleToBePlayed;

@@ -51,7 +51,7 @@ public class ScriptsAndStates : MonoBehaviour {
 		transform.rotation = Quaternion.Euler(new Vector3(11.64839f,0,0));
 	}
 	public AudioSource AddAudio (AudioClip clip, bool loop, bool playAwake, float vol) {
-		AudioSource newAudio = gameObject.AddComponent (typeof(AudioSource)) as AudioSource;
+		AudioSource newAudio = gameObject.AddComponent<AudioSource>();
 		newAudio.clip = clip;
 		newAudio.loop = loop;
 		newAudio.playOnAwake = playAwake;
