@@ -23,7 +23,7 @@ public class MainMenu : MonoBehaviour {
 	public GameObject spawner;
 	public GameObject chooseLevelObj;
 	public int playedAll;
-	private AudioSource clip2;
+	private AudioSource audioButton;
 
 	/// <summary>
 	/// Every menu load resets the four graphics preferences to fixed values, so earlier choices
@@ -34,7 +34,7 @@ public class MainMenu : MonoBehaviour {
 		PlayerPrefs.SetInt("CAMERAEFFECTS", 1);
 		PlayerPrefs.SetInt("DAYRENDERER", 0);
 		PlayerPrefs.SetInt("CAMPERSPECTIVE", 0);
-		clip2 = AddAudio(clip, false, false, 0.7f);
+		audioButton = AddAudio(clip, false, false, 0.7f);
 		// A missing key reads as 0. Only the value 1 activates chooseLevelObj, and nothing here
 		// deactivates it.
 		playedAll = PlayerPrefs.GetInt("PLAYEDALL");
@@ -107,7 +107,7 @@ public class MainMenu : MonoBehaviour {
 	}
 
 	public virtual void ChooseSkinNow() {
-		clip2.Play();
+		audioButton.Play();
 		panel.SetActive(false);
 		skinSection.SetActive(true);
 	}
@@ -117,7 +117,7 @@ public class MainMenu : MonoBehaviour {
 	/// continue.
 	/// </summary>
 	public virtual void NewGame() {
-		clip2.Play();
+		audioButton.Play();
 		PlayerPrefs.SetInt("PLAYERLEVEL", 2);
 		PlayerPrefs.SetInt("TIMESRESTARTED", 0);
 		PressedButtonPlayFullVersion();
@@ -133,7 +133,7 @@ public class MainMenu : MonoBehaviour {
 	}
 
 	public virtual void PressedButtonCredits() {
-		clip2.Play();
+		audioButton.Play();
 		panel.SetActive(true);
 	}
 
@@ -142,7 +142,7 @@ public class MainMenu : MonoBehaviour {
 	}
 
 	public virtual void ChangeAudio() {
-		clip2.Play();
+		audioButton.Play();
 		if (obj.GetComponent<AudioSource>().mute) obj.GetComponent<AudioSource>().mute = false; else obj.GetComponent<AudioSource>().mute = true;
 	}
 
@@ -151,21 +151,21 @@ public class MainMenu : MonoBehaviour {
 	/// frame, so the old and new PlayerMain both exist until then.
 	/// </summary>
 	public virtual void Skin1() {
-		clip2.Play();
+		audioButton.Play();
 		obj.GetComponent<ScriptsAndStates>().ChangeSkin(1);
 		UnityEngine.Object.Destroy(GameObject.FindWithTag("PlayerMain"));
 		UnityEngine.Object.Instantiate(playerobj, spawner.transform.position, transform.rotation);
 	}
 
 	public virtual void Skin2() {
-		clip2.Play();
+		audioButton.Play();
 		obj.GetComponent<ScriptsAndStates>().ChangeSkin(2);
 		UnityEngine.Object.Destroy(GameObject.FindWithTag("PlayerMain"));
 		UnityEngine.Object.Instantiate(playerobj, spawner.transform.position, transform.rotation);
 	}
 
 	public virtual void Skin0() {
-		clip2.Play();
+		audioButton.Play();
 		obj.GetComponent<ScriptsAndStates>().ChangeSkin(0);
 		UnityEngine.Object.Destroy(GameObject.FindWithTag("PlayerMain"));
 		UnityEngine.Object.Instantiate(playerobj, spawner.transform.position, transform.rotation);

@@ -295,13 +295,13 @@ public class MovePlayer : MonoBehaviour {
 		}
 	}
 
-	public virtual void OnTriggerExit(Collider other2) {
-		if (other2.tag == "Feder") {
+	public virtual void OnTriggerExit(Collider other) {
+		if (other.tag == "Feder") {
 			if (!audioFeder.isPlaying) {
 				audioFeder.pitch = UnityEngine.Random.Range(0.9f, 1.1f);
 				audioFeder.Play();
 			}
-		} else if (other2.tag == "Water") {
+		} else if (other.tag == "Water") {
 			if (!audioWaterContact.isPlaying) {
 				audioWaterContact.pitch = UnityEngine.Random.Range(0.8f, 1.2f);
 				audioWaterContact.Play();

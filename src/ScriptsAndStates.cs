@@ -27,8 +27,8 @@ public class ScriptsAndStates : MonoBehaviour {
 		PlayerPrefs.SetInt("CAMERAEFFECTS", 1);
 		PlayerPrefs.SetInt("DAYRENDERER", 0);
 	}
-	public void ChangeSkin (int a) {
-		skin = a;
+	public void ChangeSkin (int newSkin) {
+		skin = newSkin;
 		PlayerPrefs.SetInt("PLAYERSKIN", skin);
 	}
 	public void Back () {

@@ -8,11 +8,11 @@ public class SuperPlayer : MonoBehaviour {
 	/// OnTriggerExit, hence the null check.
 	/// </summary>
 	IEnumerator OnTriggerEnter (Collider other) {
-		GameObject newObj = other.gameObject;
+		GameObject enteringObj = other.gameObject;
 		yield return new WaitForSeconds(1);
-		if (newObj != null) {
+		if (enteringObj != null) {
 		    Instantiate (obj, other.gameObject.transform.position, other.gameObject.transform.rotation);
-		    Destroy(newObj);
+		    Destroy(enteringObj);
 		}
 	}
 	void OnTriggerExit (Collider other) {
