@@ -58,7 +58,7 @@ namespace UnityEngine {
 
 		public GameObject(string name) {
 			this.name = name;
-			AddComponent(typeof(Transform));
+			AddComponent<Transform>();
 			Host.objects.Add(this);
 		}
 
@@ -71,12 +71,10 @@ namespace UnityEngine {
 			activeSelf = value;
 		}
 
-		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-		public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
-		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+		public T GetComponent<T>() => (T)(object)components.Find(c => c is T);
 
-		public Component AddComponent(Type componentType) {
-			Component c = (Component)Activator.CreateInstance(componentType);
+		public T AddComponent<T>() where T : Component {
+			T c = Activator.CreateInstance<T>();
 			c.gameObject = this;
 			components.Add(c);
 			return c;
